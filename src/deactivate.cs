@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class deactivate : MonoBehaviour
+{
+    public float time;
+    // Update is called once per frame
+    void Update()
+    {
+        // time is never restored, so re-enabling this object turns it off again almost at once.
+        time -= Time.fixedDeltaTime;
+        if(time < 0){
+            gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// Its shooting() is called every frame by Enemy1 while the player is in range.
+/// </summary>
+public class disparoAlien : MonoBehaviour
+{   
+    public GameObject bala;
+    public Rigidbody2D rb2;
+    public float velocidadDisparo;
+    public float time;
+    // Start is called before the first frame update
+    void Start()
+    {
+        rb2 = GetComponent<Rigidbody2D>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    public void shooting(){
+    if(0 + Time.deltaTime >= time){
+        Instantiate(bala);
+    }
+    bala.transform.position = transform.position;
+    bala.GetComponent<Rigidbody2D>().velocity = new Vector2(velocidadDisparo,0);
+    }
+    private void OnTriggerEnter2D(Collider2D collision) {
+        if(collision.CompareTag("Player")){
+        }
+    }
+}
