@@ -23,10 +23,9 @@ public class disparoAlien : MonoBehaviour
 
     public void shooting(){
     if(0 + Time.deltaTime >= time){
-        Instantiate(bala);
+        GameObject copia = Instantiate(bala, transform.position, Quaternion.identity);
+        copia.GetComponent<Rigidbody2D>().velocity = new Vector2(velocidadDisparo,0);
     }
-    bala.transform.position = transform.position;
-    bala.GetComponent<Rigidbody2D>().velocity = new Vector2(velocidadDisparo,0);
     }
     private void OnTriggerEnter2D(Collider2D collision) {
         if(collision.CompareTag("Player")){
