@@ -1,0 +1,45 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in keeps its objects, keys and clock in static state: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Plays the host's part for a test: a fresh engine, objects built as a scene would, contacts
+/// delivered with SendMessage and frames run with the keys held.
+/// </summary>
+public abstract class Host
+{
+    protected Host() => Engine.Reset();
+
+    /// <summary>An inactive root to build a scene under; activate it once when it is wired.</summary>
+    protected static GameObject Root()
+    {
+        GameObject root = Level.Child("Root", null);
+        root.SetActive(false);
+        return root;
+    }
+
+    /// <summary>A tagged object with a collider at a position, as something to touch.</summary>
+    protected static Collider2D Thing(string tag, GameObject parent, float x = 0, float y = 0)
+    {
+        GameObject obj = Level.Child(tag, parent);
+        obj.tag = tag;
+        obj.transform.position = new Vector3(x, y, 0);
+        return obj.AddComponent<BoxCollider2D>();
+    }
+
+    protected static void Run(int frames, params KeyCode[] held)
+    {
+        for (int i = 0; i < frames; i++) Engine.Frame(held);
+    }
+
+    protected static void Enter(Component target, Collider2D other) => target.gameObject.SendMessage("OnTriggerEnter2D", other);
+    protected static void Exit(Component target, Collider2D other) => target.gameObject.SendMessage("OnTriggerExit2D", other);
+    protected static void Hit(Component target, Collider2D other) => target.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(other));
+
+    /// <summary>Sets a private [SerializeField] field, as the inspector does.</summary>
+    protected static void Set(object target, string field, object value) =>
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+}
