@@ -63,7 +63,7 @@ namespace UnityEngine
         {
             for (; type != typeof(Component); type = type.BaseType)
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((field.IsPublic && !field.IsNotSerialized) || field.IsDefined(typeof(SerializeField)))
+                    if (field.IsPublic || field.IsDefined(typeof(SerializeField)))
                         yield return field;
         }
     }

@@ -68,5 +68,5 @@ namespace UnityEngine
         public static int Range(int minInclusive, int maxExclusive) => source.Next(minInclusive, maxExclusive);
     }
 
-    public enum KeyCode { None, Space, A, D, E, K, L, W, Escape, LeftShift, LeftArrow, RightArrow }
+    public enum KeyCode { Space, A, D, E, K, L, W, Escape, LeftShift, LeftArrow, RightArrow }
 }
