@@ -26,17 +26,8 @@ public class EnemyTests : Host
         AlienDeathEffect death = alien.AddComponent<AlienDeathEffect>();
         death.particulas = Level.Child("Particulas", prefabs).AddComponent<ParticleSystem>();
         death.armor = armor;
-        GameObject light = Level.Child("Luz", alien);
-        light.SetActive(false);
-        alien.AddComponent<activarLuzRobot>().luz = light;
+        alien.AddComponent<activarLuzRobot>().luz = Off("Luz", alien);
         return enemy;
-    }
-
-    static GameObject Prefabs(GameObject root)
-    {
-        GameObject prefabs = Level.Child("Prefabs", root);
-        prefabs.SetActive(false);
-        return prefabs;
     }
 
     [Fact]
@@ -80,7 +71,7 @@ public class EnemyTests : Host
     {
         GameObject root = Root();
         Collider2D player = Thing("Player", root);
-        enemyAlien alien = Alien(root, Prefabs(root), 3);
+        enemyAlien alien = Alien(root, Off("Prefabs", root), 3);
         GameObject light = alien.GetComponent<activarLuzRobot>().luz;
         root.SetActive(true);
         Engine.Frame();
@@ -111,7 +102,7 @@ public class EnemyTests : Host
     public void AlienFallingIntoADeathboxIsDestroyed()
     {
         GameObject root = Root();
-        enemyAlien alien = Alien(root, Prefabs(root), 3);
+        enemyAlien alien = Alien(root, Off("Prefabs", root), 3);
         Collider2D deathbox = Thing("Deathbox", root);
         root.SetActive(true);
         Engine.Frame();
@@ -123,7 +114,7 @@ public class EnemyTests : Host
     [Fact]
     public void Enemy1ChasesAndShootsFromWhereItStands()
     {
-        GameObject root = Root(), prefab = Level.Child("BalaEnemy", Prefabs(root)), body = Level.Child("Enemy1", root);
+        GameObject root = Root(), prefab = Level.Child("BalaEnemy", Off("Prefabs", root)), body = Level.Child("Enemy1", root);
         prefab.transform.position = new Vector3(50, 50, 0);
         Rigidbody2D prefabBody = prefab.AddComponent<Rigidbody2D>();
         Collider2D player = Thing("Player", root);
@@ -153,7 +144,7 @@ public class EnemyTests : Host
     public void BulletsHitTheirTargetsAndGoAway()
     {
         GameObject root = Root();
-        enemyAlien alien = Alien(root, Prefabs(root), 5);
+        enemyAlien alien = Alien(root, Off("Prefabs", root), 5);
         Collider2D ground = Thing("Ground", root), player = Thing("Player", root), enemy = Thing("enemigo", root);
         Collider2D dummyBox = Thing("dummy", root);
         Animator dummyAnimator = dummyBox.gameObject.AddComponent<Animator>();

@@ -14,11 +14,14 @@ public abstract class Host
     protected Host() => Engine.Reset();
 
     /// <summary>An inactive root to build a scene under; activate it once when it is wired.</summary>
-    protected static GameObject Root()
+    protected static GameObject Root() => Off("Root", null);
+
+    /// <summary>An inactive object, such as a prefab holder or something a script shows later.</summary>
+    protected static GameObject Off(string name, GameObject parent)
     {
-        GameObject root = Level.Child("Root", null);
-        root.SetActive(false);
-        return root;
+        GameObject obj = Level.Child(name, parent);
+        obj.SetActive(false);
+        return obj;
     }
 
     /// <summary>A tagged object with a collider at a position, as something to touch.</summary>

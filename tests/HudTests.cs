@@ -123,10 +123,9 @@ public class HudTests : Host
     [Fact]
     public void ThoughtZonesShowTheirLineAndOneTimeZonesGoAway()
     {
-        GameObject root = Root(), bubble = Level.Child("Pensamiento1", root), fondo = Level.Child("Fondo", root);
+        GameObject root = Root(), bubble = Level.Child("Pensamiento1", root), fondo = Off("Fondo", root);
         TMP_Text text = bubble.AddComponent<TextMeshProUGUI>();
         bubble.AddComponent<Detector>();
-        fondo.SetActive(false);
         PensamientosPlayer thoughts = Level.Child("Player", root).AddComponent<PensamientosPlayer>();
         thoughts.fondo = fondo;
         Collider2D inicio = Thing("Inicio", root), tutorial = Thing("texttutorial", root);

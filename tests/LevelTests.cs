@@ -8,13 +8,6 @@ using Xunit;
 /// <summary>Jobs 23 to 29: the level's pieces and the simple controller.</summary>
 public class LevelTests : Host
 {
-    static GameObject Off(string name, GameObject parent)
-    {
-        GameObject obj = Level.Child(name, parent);
-        obj.SetActive(false);
-        return obj;
-    }
-
     [Fact]
     public void ButtonsLightUpAndOpenTheDoorWhenAllAreOn()
     {

@@ -12,6 +12,15 @@ public class PlayerTests : Host
 
     void Lift() => level.player.transform.position = new Vector3(0, 3, 0);
 
+    /// <summary>Fires one bullet, waits for the shot's lock to end, then presses L.</summary>
+    void ShootThenReload()
+    {
+        Engine.Frame();
+        Engine.Frame(KeyCode.K);
+        Run(15);
+        Engine.Frame(KeyCode.L);
+    }
+
     [Fact]
     public void RunsAndFacesWithAAndD()
     {
@@ -189,10 +198,7 @@ public class PlayerTests : Host
     [Fact]
     public void ReloadsOnTheGroundAfterAboutOneAndAHalfSeconds()
     {
-        Engine.Frame();
-        Engine.Frame(KeyCode.K);
-        Run(15);
-        Engine.Frame(KeyCode.L);
+        ShootThenReload();
         Assert.False(mov.canMove);
         Assert.True(level.shot.recargando);
         Run(70);
@@ -206,10 +212,7 @@ public class PlayerTests : Host
     [Fact]
     public void LeavingTheGroundCancelsTheReload()
     {
-        Engine.Frame();
-        Engine.Frame(KeyCode.K);
-        Run(15);
-        Engine.Frame(KeyCode.L);
+        ShootThenReload();
         Lift();
         Run(3);
         Assert.False(level.shot.recargando);
