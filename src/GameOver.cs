@@ -30,7 +30,7 @@ public class GameOver : MonoBehaviour
         else if (life.life > 0)
         {
             // Runs every frame while alive, so any revival, such as CheckPoint restoring life,
-            // hides the menu and restores the overlays.
+            // hides the menu, restores the overlays and stops a pending TiempoDeEspera.
             Desactivado();
         }
     }
@@ -58,6 +58,7 @@ public class GameOver : MonoBehaviour
     }
     void Desactivado()
     {
+        StopAllCoroutines();
         pensamiento.SetActive(true);
         gameOver.SetActive(false);
         menuOn = false;

@@ -68,7 +68,8 @@ public class MenuPause : MonoBehaviour
     {
         menuDePausa.SetActive(false);
         Time.timeScale=1f;
-        mov.enabled=true;
+        // A dead player stays disabled, as Movimiento left itself.
+        mov.enabled=mov.life > 0;
     }
     IEnumerator wait(){
         // Uses a real-time wait because timeScale may be 0 here, and a scaled wait would never

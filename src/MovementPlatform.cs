@@ -24,9 +24,8 @@ public class MovementPlatform : MonoBehaviour
     void Update()
     {
         Vector2 dir = direction ? Vector2.right : Vector2.left;
-        // Example: speed 0.5 moves 0.02 * 10 * 0.5 = 0.1 units per frame with the default 0.02
-        // fixed step.
-        transform.Translate(dir * Time.fixedDeltaTime * 10 * speed);
+        // Example: speed 0.5 moves 0.02 * 10 * 0.5 = 0.1 units in a frame of 0.02 s.
+        transform.Translate(dir * Time.deltaTime * 10 * speed);
 
         if (direction) 
         {

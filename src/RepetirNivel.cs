@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Reloads the scene at build index 1 when the player enters.
 /// </summary>
-public class RepetirNIvel : MonoBehaviour
+public class RepetirNivel : MonoBehaviour
 {
     private void OnTriggerEnter2D(Collider2D collision)
     {

@@ -7,7 +7,7 @@ public class deactivate : MonoBehaviour
     void Update()
     {
         // time is never restored, so re-enabling this object turns it off again almost at once.
-        time -= Time.fixedDeltaTime;
+        time -= Time.deltaTime;
         if(time < 0){
             gameObject.SetActive(false);
         }

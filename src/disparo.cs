@@ -71,7 +71,7 @@ public class disparo : MonoBehaviour
         }
 
         // Reload only on the ground, when not full, and not during a shot.
-        if (Input.GetKeyDown(KeyCode.L) && !recargando && balas < municion && canShoot && mov.isGrounded)
+        if (Input.GetKeyDown(TeclaRecarga) && !recargando && balas < municion && canShoot && mov.isGrounded)
         {
             Reload();
         }

@@ -9,6 +9,7 @@ public class disparoAlien : MonoBehaviour
     public Rigidbody2D rb2;
     public float velocidadDisparo;
     public float time;
+    private float timer;
     // Start is called before the first frame update
     void Start()
     {
@@ -22,7 +23,9 @@ public class disparoAlien : MonoBehaviour
     }
 
     public void shooting(){
-    if(0 + Time.deltaTime >= time){
+    timer += Time.deltaTime;
+    if(timer >= time){
+        timer = 0;
         GameObject copia = Instantiate(bala, transform.position, Quaternion.identity);
         copia.GetComponent<Rigidbody2D>().velocity = new Vector2(velocidadDisparo,0);
     }

@@ -23,9 +23,8 @@ public class movement : MonoBehaviour
             // new Vector (EjeX,EjeY) == rb2d.velocity("EjeX que no vamos a cambiar en este movimiento, jumpingPwr en EjeY")
         }
 
-        // This runs on the same press as the jump above, so a grounded jump leaves with 32 * 0.5 =
-        // 16 upward speed. A press in the air halves whatever rise remains.
-        if(Input.GetButtonDown("Jump")&&rb2d.velocity.y > 0f){
+        // Releasing the jump while still rising halves the remaining rise.
+        if(Input.GetButtonUp("Jump")&&rb2d.velocity.y > 0f){
             rb2d.velocity = new Vector2(rb2d.velocity.x, rb2d.velocity.y * 0.5f);
         }
 

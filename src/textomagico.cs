@@ -23,8 +23,7 @@ public class textomagico : MonoBehaviour
     {
         if (ChangeScene)
         {
-            // Decreases by the fixed timestep once per rendered frame.
-            cambioDeEcena -= Time.fixedDeltaTime;
+            cambioDeEcena -= Time.deltaTime;
         }
 
         if(Input.GetKeyDown(KeyCode.E))

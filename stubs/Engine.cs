@@ -169,5 +169,6 @@ namespace UnityEngine
 
         /// <summary>"Jump" is Space.</summary>
         public static bool GetButtonDown(string buttonName) => buttonName == "Jump" && GetKeyDown(KeyCode.Space);
+        public static bool GetButtonUp(string buttonName) => buttonName == "Jump" && GetKeyUp(KeyCode.Space);
     }
 }

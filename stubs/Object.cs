@@ -186,6 +186,8 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public void StartCoroutine(System.Collections.IEnumerator routine) => Engine.Start(this, routine);
+
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(routine => routine.owner == this);
     }
 
     /// <summary>No rotation: a child's world position is its parent's plus its localPosition

@@ -138,6 +138,13 @@ public class EnemyTests : Host
         Assert.Equal(new Vector2(4, 0), shot.GetComponent<Rigidbody2D>().velocity);
         Assert.Equal(new Vector3(50, 50, 0), prefab.transform.position);
         Assert.Equal(new Vector2(0, 0), prefabBody.velocity);
+
+        gun.time = 0.05f;
+        Object.Destroy(shot);
+        Run(2);
+        Assert.False(GameObject.Find("BalaEnemy(Clone)"));
+        Engine.Frame();
+        Assert.True(GameObject.Find("BalaEnemy(Clone)"));
     }
 
     [Fact]

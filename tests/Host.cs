@@ -38,6 +38,14 @@ public abstract class Host
         for (int i = 0; i < frames; i++) Engine.Frame(held);
     }
 
+    /// <summary>Frames with time stopped, as a pause menu stops it.</summary>
+    protected static void RunPaused(int frames)
+    {
+        Time.timeScale = 0;
+        Run(frames);
+        Time.timeScale = 1;
+    }
+
     protected static void Enter(Component target, Collider2D other) => target.gameObject.SendMessage("OnTriggerEnter2D", other);
     protected static void Exit(Component target, Collider2D other) => target.gameObject.SendMessage("OnTriggerExit2D", other);
     protected static void Hit(Component target, Collider2D other) => target.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(other));

@@ -91,7 +91,7 @@ public class LevelTests : Host
         Collider2D player = Thing("Player", root);
         levelchange change = Level.Child("Salida", root).AddComponent<levelchange>();
         change.nivel = 2;
-        RepetirNIvel repeat = Level.Child("Repetir", root).AddComponent<RepetirNIvel>();
+        RepetirNivel repeat = Level.Child("Repetir", root).AddComponent<RepetirNivel>();
         Level.Child("Cambio", root).AddComponent<CambioScena>();
         root.SetActive(true);
         Engine.Frame();
@@ -174,6 +174,7 @@ public class LevelTests : Host
         Assert.True(typing.animator.GetBool("SI"));
         Assert.False(tentAnimator.GetBool("Si"));
         Enter(carpa, player);
+        RunPaused(10);
         Run(4);
         Assert.Equal(-1, SceneManager.GetActiveScene().buildIndex);
         Engine.Frame(KeyCode.E);
@@ -196,6 +197,7 @@ public class LevelTests : Host
         script.box = oneWay.AddComponent<BoxCollider2D>();
         root.SetActive(true);
         Engine.Frame();
+        RunPaused(1);
         Assert.Equal(-0.1f, platform.transform.position.x, 4);
 
         Hit(moving, rider);
@@ -251,6 +253,8 @@ public class LevelTests : Host
         Enter(zone, player);
         Engine.Frame();
         Assert.Equal(0.98f, shade.color.a, 4);
+        RunPaused(10);
+        Assert.True(sign.activeSelf);
         Run(4);
         Assert.False(sign.activeSelf);
         sign.SetActive(true);
@@ -283,7 +287,7 @@ public class LevelTests : Host
         Run(2, KeyCode.D);
         Assert.Equal(new Vector2(9, 0), rb.velocity);
         Engine.Frame(KeyCode.Space);
-        Assert.Equal(16, rb.velocity.y);
+        Assert.Equal(32, rb.velocity.y);
         Run(2, KeyCode.A);
         Assert.Equal(-9, rb.velocity.x);
         Assert.Equal(-1, hero.transform.localScale.x);

@@ -37,6 +37,16 @@ public class MenuTests : Host
         Assert.False(level.gameOverPanel.activeSelf);
         Assert.True(level.pause.gameObject.activeSelf);
         Assert.True(level.thought.activeSelf);
+
+        Enter(level.checkPoint, Thing("puerta", level.root));
+        level.mov.life = 0;
+        Run(10);
+        Engine.Frame(KeyCode.E);
+        for (int i = 0; i < 50; i++)
+        {
+            Engine.Frame();
+            Assert.Equal(1, Time.timeScale);
+        }
         level.gameOver.Reiniciar();
         Assert.Equal(1, Scene);
         level.gameOver.Salir();
@@ -70,6 +80,10 @@ public class MenuTests : Host
         level.player.transform.position = new Vector3(6, 0, 0);
         level.pause.CheckPoint();
         Assert.Equal(new Vector3(0, 0, 0), level.player.transform.position);
+        level.gameOver.enabled = false;
+        level.mov.life = 0;
+        Run(2);
+        Assert.False(level.mov.enabled);
 
         Engine.Frame(KeyCode.Escape);
         level.pause.Salir();
