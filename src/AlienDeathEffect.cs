@@ -24,9 +24,9 @@ public class AlienDeathEffect : MonoBehaviour
             particulas.transform.position = transform.position;
             armor.transform.position = transform.position;
             Instantiate<ParticleSystem>(particulas); 
-            GameObject Baterry = Instantiate(armor);
+            GameObject copia = Instantiate(armor);
             // The spawned armor needs a Rigidbody2D, which gets an upward impulse of 5.
-            Baterry.GetComponent<Rigidbody2D>().AddForce(new Vector2(0,5), ForceMode2D.Impulse);
+            copia.GetComponent<Rigidbody2D>().AddForce(new Vector2(0,5), ForceMode2D.Impulse);
             
         }
         

@@ -12,19 +12,19 @@ public class ButtonDoors : MonoBehaviour
     public int cuenta;
     void Update()
     {
-        int temp = 0;
+        int activos = 0;
         for (int i = 0; i<botones.Length; i++)
         {
             if (botones[i].isActive == true)
             {
-                temp++;
+                activos++;
                 // cuenta is written only when a button is active, so it is never reset to 0 here.
-                cuenta = temp;
+                cuenta = activos;
             }
         }
 
         // With an empty array, 0 equals 0 and the door opens on the first frame.
-        if(temp == botones.Length)
+        if(activos == botones.Length)
         {
             door.enabled = false;
             animator.SetBool("Si",true);

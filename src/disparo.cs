@@ -90,10 +90,10 @@ public class disparo : MonoBehaviour
         canShoot = false;
         StartCoroutine(ShotAnim());
 
-        GameObject prefab = Instantiate(prefabBalas);
-        prefab.transform.position = transform.position;
+        GameObject bala = Instantiate(prefabBalas);
+        bala.transform.position = transform.position;
 
-        Rigidbody2D rgb = prefab.GetComponent<Rigidbody2D>();
+        Rigidbody2D rgb = bala.GetComponent<Rigidbody2D>();
 
         // A facing of 0 fires to the right.
         if (lookingLeft == 1 || lookingLeft == 0)

@@ -18,7 +18,7 @@ public class enemyAlien : MonoBehaviour
     public float delay = 0.5f;
     public bool intrigger;
     public float time;
-    private int horientacion;
+    private int orientacion;
 
     void Start()
     {
@@ -33,8 +33,8 @@ public class enemyAlien : MonoBehaviour
         if(rb2.velocity.x != 0){
             // CeilToInt(-0.5) is 0 and ObjectDirection ignores 0, so a slow leftward drift does
             // not flip the sprite.
-            horientacion = Mathf.CeilToInt(rb2.velocity.x); //Redondea 1 o -1 si velocidad > |0| // Caro informacion en variable para llamarlo en cualquier funcion 
-            ObjectDirection(horientacion); 
+            orientacion = Mathf.CeilToInt(rb2.velocity.x); //Redondea 1 o -1 si velocidad > |0| // Caro informacion en variable para llamarlo en cualquier funcion 
+            ObjectDirection(orientacion); 
         }
 
         if (vida <= 0){

@@ -8,7 +8,7 @@ public class fondomovimiento : MonoBehaviour
     [SerializeField]
     private Vector2 velocidad_de_movimiento;
 
-    private Vector2 offes;
+    private Vector2 offset;
     private Material material;
     private Rigidbody2D jugador;
     // Start is called before the first frame update
@@ -24,7 +24,7 @@ public class fondomovimiento : MonoBehaviour
     void Update()
     {
         // Example: speed 9, factor 1, 60 fps gives 9 * 0.1 * 1 / 60 = 0.015 UV per frame.
-        offes = new Vector2(jugador.velocity.x * 0.1f * velocidad_de_movimiento.x * Time.deltaTime,0); // 0 = no me muevo en Y;
-        material.mainTextureOffset += offes;   
+        offset = new Vector2(jugador.velocity.x * 0.1f * velocidad_de_movimiento.x * Time.deltaTime,0); // 0 = no me muevo en Y;
+        material.mainTextureOffset += offset;   
     }
 }

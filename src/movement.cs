@@ -8,7 +8,7 @@ public class movement : MonoBehaviour
 {   
     private float horizontal;
     private float speed = 9f;
-    private float jumpingPwr = 32f;
+    private float jumpingPower = 32f;
     private bool facingRight = true;
 
     [SerializeField] private Rigidbody2D rb2d;
@@ -19,8 +19,8 @@ public class movement : MonoBehaviour
         horizontal=Input.GetAxisRaw("Horizontal"); // lee el movimiento del eje X, siendo 0 parado 1 para la derecha y -1 para la izquierda
         
         if(Input.GetButtonDown("Jump")&&IsGrounded()){
-            rb2d.velocity= new Vector2(rb2d.velocity.x,jumpingPwr); // .velocity = aplica una fuerza de movimiento constante durante el frame en X e Y a un objeto, aquí al rigidbody
-            // new Vector (EjeX,EjeY) == rb2d.velocity("EjeX que no vamos a cambiar en este movimiento, jumpingPwr en EjeY")
+            rb2d.velocity= new Vector2(rb2d.velocity.x,jumpingPower); // .velocity = aplica una fuerza de movimiento constante durante el frame en X e Y a un objeto, aquí al rigidbody
+            // new Vector (EjeX,EjeY) == rb2d.velocity("EjeX que no vamos a cambiar en este movimiento, jumpingPower en EjeY")
         }
 
         // Releasing the jump while still rising halves the remaining rise.

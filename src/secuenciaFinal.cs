@@ -31,7 +31,7 @@ public class secuenciaFinal : MonoBehaviour
             musica.SetActive(false);
             // Drops the tag so tag checks no longer match this object.
             gameObject.tag = "Untagged";
-            StartCoroutine(wa());
+            StartCoroutine(cambioCamara());
             StartCoroutine(animFinal());
         }
     }
@@ -51,7 +51,7 @@ public class secuenciaFinal : MonoBehaviour
         }
     }
 
-    private IEnumerator wa()
+    private IEnumerator cambioCamara()
     {
         yield return new WaitForSeconds(0.8f);
         //cambio camara

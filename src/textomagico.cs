@@ -13,7 +13,7 @@ public class textomagico : MonoBehaviour
     public float delay = .1f;
     public string texto = "";
     public float cambioDeEcena;
-    private int curret;
+    private int current;
     public Animator animator;
     private bool ChangeScene;
     public int escena;
@@ -38,14 +38,14 @@ public class textomagico : MonoBehaviour
             SceneManager.LoadScene(escena);
         }
 
-        if(curret < texto.Length)
+        if(current < texto.Length)
         {
             timer -= Time.deltaTime;
             if (timer < 0)
             {
-                uitext.text += texto[curret];
+                uitext.text += texto[current];
                 timer = delay;
-                curret++;
+                current++;
             }
         }
     }
