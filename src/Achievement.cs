@@ -35,8 +35,7 @@ public class Achievement : MonoBehaviour
 
         if (enable && rectTransform.localPosition.x < horizontal)
         {
-            float alpha = 1;
-            icon.color = new Color(1, 1, 1, alpha);
+            icon.color = Color.white;
         }
 
         if(enable)

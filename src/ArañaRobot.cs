@@ -43,7 +43,7 @@ public class ArañaRobot : MonoBehaviour
             }
             Vector2 velocity = rgb.velocity;
             // While canMove is true, the cap applies even outside Rango.
-            velocity.x = Mathf.Clamp(velocity.x, chargeImpulse *-1,chargeImpulse); // mathf = min y max
+            velocity.x = Mathf.Clamp(velocity.x, -chargeImpulse,chargeImpulse); // mathf = min y max
             rgb.velocity = velocity;
         }
         
@@ -87,7 +87,7 @@ public class ArañaRobot : MonoBehaviour
     /// </summary>
     IEnumerator Choque(){
         canMove = false;
-        rgb.AddForce(-Vector2.left*5,ForceMode2D.Impulse);
+        rgb.AddForce(Vector2.right*5,ForceMode2D.Impulse);
         yield return new WaitForSeconds(1);
         canMove = true;
     }

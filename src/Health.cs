@@ -25,7 +25,7 @@ public class Health : MonoBehaviour
         animator.SetInteger("vida", health);
         // For example, life 40 of 100 gives a fill of 0.4. The bar eases toward it at a rate set
         // by speed.
-        float fillHealth = (float)health / (float)maxHealth;
+        float fillHealth = (float)health / maxHealth;
         bar.fillAmount = Mathf.Lerp(bar.fillAmount, fillHealth, Time.deltaTime * speed);
 
         // The tiers are above 75, 36 to 75, and 1 to 35. At 0 or below no case matches, so the

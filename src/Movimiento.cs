@@ -125,7 +125,7 @@ public class Movimiento : MonoBehaviour
         // FixedUpdate. Coroutines already running still finish.
         if (life < 1)
         {
-            rgb.velocity = new Vector2(0f, 0f);
+            rgb.velocity = Vector2.zero;
             this.enabled = false;
         }
 
@@ -279,7 +279,7 @@ public class Movimiento : MonoBehaviour
         canDash = false;
         jump = false;
         // Cancels any jump and clears velocity so the dash is purely horizontal.
-        rgb.velocity = new Vector2(0.0f, 0.0f);
+        rgb.velocity = Vector2.zero;
         rgb.gravityScale = 0f;
         rgb.velocity = new Vector2(direccion * dashSpeed, 0.0f);
         yield return new WaitForSeconds(dashingTime);
@@ -360,7 +360,7 @@ public class Movimiento : MonoBehaviour
         aplicarGolpe();
         yield return new WaitForSeconds(0.5f);
         this.transform.position = Checkpoint;
-        rgb.velocity = new Vector2(0f, 0f);
+        rgb.velocity = Vector2.zero;
     }
 
     private IEnumerator DamageDelay()

@@ -21,10 +21,7 @@ public class MunicionUI : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        int bulletsLeft = shoot.balas;
-        int bullets = shoot.municion;
-        string text = "{0}/{1}";
-        uiText.SetText(string.Format(text, bulletsLeft, bullets));
+        uiText.SetText(string.Format("{0}/{1}", shoot.balas, shoot.municion));
 
         // Full is green, 2 or fewer is red, and 3 up to municion - 2 is yellow. At municion - 1
         // the last colour set is kept.

@@ -104,7 +104,7 @@ public class disparo : MonoBehaviour
 
         if (lookingLeft == -1)
         {
-            rgb.velocity = new Vector2(velocidadDisparo * (-1), 0);
+            rgb.velocity = new Vector2(-velocidadDisparo, 0);
             balas--;
         }
     }
@@ -117,7 +117,7 @@ public class disparo : MonoBehaviour
         if (mov.isGrounded && !mov.inTop)
         {
             mov.canMove = false;
-            mov.rgb.velocity = new Vector2(0f, 0f);
+            mov.rgb.velocity = Vector2.zero;
             recargando = true;
             animator.SetBool("Recargando", recargando);
             canShoot = false;

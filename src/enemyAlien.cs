@@ -78,7 +78,7 @@ public class enemyAlien : MonoBehaviour
             }else if(rb2.velocity.x <0 && intrigger == true){
                 GameObject bullet = Instantiate(balas,puntoDeDisparo.transform.position, Quaternion.identity);
                 bullet.GetComponent<Rigidbody2D>().velocity = rb2.velocity;
-                bullet.GetComponent<Rigidbody2D>().velocity= new Vector2(velocidadDisparo*-1,0);
+                bullet.GetComponent<Rigidbody2D>().velocity= new Vector2(-velocidadDisparo,0);
             }
             time = 3; // delay
         }

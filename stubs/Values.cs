@@ -10,6 +10,7 @@ namespace UnityEngine
 
         public Vector2(float x, float y) { this.x = x; this.y = y; }
 
+        public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 up => new Vector2(0, 1);
         public static Vector2 left => new Vector2(-1, 0);
         public static Vector2 right => new Vector2(1, 0);
@@ -49,6 +50,7 @@ namespace UnityEngine
 
         public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
+        public static Color white => new Color(1, 1, 1);
         public static Color green => new Color(0, 1, 0);
         public static Color yellow => new Color(1, 1, 0);
     }
